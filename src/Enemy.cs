@@ -51,11 +51,10 @@ public class Enemy : MonoBehaviour {
 				if(LevelManager.RndObject == LevelManager.BonusNumber && LevelManager.hitPoint != 0) {
 					CreateBonus();
 				}
-				else if(LevelManager.RndObject == LevelManager.BonusNumber2 && eM.CreateBonus2Possibility) {
+				else if(LevelManager.RndObject == LevelManager.BonusNumber2 && (Application.loadedLevelName == "Scene1" || Application.loadedLevelName == "Survival" ? eM.CreateBonus2Possibility : Camera.main.GetComponent<BossLevelBonusPoss>().CreateBonus2Possibility)) {
 					CreateBonus2();
 					// Scene1 and Survival keep the once-only flags on EnemyManager, other scenes
-					// on BossLevelBonusPoss, which must then be on the main camera. The check
-					// above still reads EnemyManager's flag.
+					// on BossLevelBonusPoss, which must then be on the main camera.
 					if(Application.loadedLevelName == "Scene1" || Application.loadedLevelName == "Survival") {
 						eM.CreateBonus2Possibility = false;
 					}
@@ -63,7 +62,7 @@ public class Enemy : MonoBehaviour {
 						Camera.main.GetComponent<BossLevelBonusPoss>().CreateBonus2Possibility = false;
 					}
 				}
-				else if(LevelManager.RndObject == LevelManager.BonusNumber3 && eM.CreateBonus3Possibility) {
+				else if(LevelManager.RndObject == LevelManager.BonusNumber3 && (Application.loadedLevelName == "Scene1" || Application.loadedLevelName == "Survival" ? eM.CreateBonus3Possibility : Camera.main.GetComponent<BossLevelBonusPoss>().CreateBonus3Possibility)) {
 					CreateBonus3();
 					if(Application.loadedLevelName == "Scene1" || Application.loadedLevelName == "Survival") {
 						eM.CreateBonus3Possibility = false;

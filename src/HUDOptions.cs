@@ -108,9 +108,14 @@ public class HUDOptions : MonoBehaviour {
 					}
 				}
 				if(s1Theme.HitTest(Input.mousePosition).name == "ANAMENU") {
+					// Leaving from the pause menu undoes the pause.
+					Time.timeScale = 1;
+					AudioListener.pause = GameConstants.muted;
 					Application.LoadLevel("mainmenu_tr");
 				}
 				if(s1Theme.HitTest(Input.mousePosition).name == "QUIT") {
+					Time.timeScale = 1;
+					AudioListener.pause = GameConstants.muted;
 					Application.LoadLevel("mainmenu_en");
 				}
 				if(s1Theme.HitTest(Input.mousePosition).name == "DEVAM") {
@@ -160,7 +165,8 @@ public class HUDOptions : MonoBehaviour {
 		if(GameConstants.playerdead) {
 			StartCoroutine("waitAfterDeath", waitAfterDeathTime);
 		}
-		// Winning needs both boss flags; BossControl clears them both in Start.
+		// Winning needs both boss flags; BossControl clears them both in Start, and the win itself
+		// clears them before the menu.
 		if(GameConstants.boss1dead && GameConstants.boss2dead && !GameConstants.playerdead) {
 			StartCoroutine("waitBeforeTitle", titleWaitTime);
 			// The null check stops a new sound being made while the previous one exists; after it
@@ -185,8 +191,9 @@ public class HUDOptions : MonoBehaviour {
 	}
 	IEnumerator waitAfterBossDeath(float time) {
 		yield return new WaitForSeconds(time);
-		// Resets the level state before going back to the menu, but only on a win.
+		// Resets the level state and the boss flags before going back to the menu, but only on a win.
 		LevelManager.ResetParameters();
+		GameConstants.boss1dead = GameConstants.boss2dead = false;
 		if(GameConstants.turkish) {
 			Application.LoadLevel("mainmenu_tr");
 		}
