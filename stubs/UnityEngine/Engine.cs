@@ -19,7 +19,7 @@ namespace UnityEngine
         // The scrollbars drawn in the last frame.
         public static readonly List<Vector2> bars = new List<Vector2>();
         public static bool quit;
-        public static TextWriter log;
+        static TextWriter log;
 
         internal static string nextLevel;
         internal static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();

@@ -89,11 +89,17 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-        public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
+        public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
+
+        // As in Unity, a destroyed component can no longer be used.
+        public Component GetComponent(Type type)
+        {
+            if (destroyed) throw new InvalidOperationException("The " + GetType().Name + " has been destroyed but is still being accessed.");
+            return gameObject.GetComponent(type);
+        }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
