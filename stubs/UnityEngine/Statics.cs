@@ -95,7 +95,7 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static Color color = Color.white;
+        public static Color color;
 
         // Draws nothing; the start shows the bar's fill against its full length.
         public static float HorizontalScrollbar(Rect position, float value, float size, float leftValue, float rightValue)
