@@ -173,7 +173,7 @@ public class HUDOptions : MonoBehaviour {
 			// is destroyed at 3.5 seconds, another can be made if the scene is still running.
 			if(cloneadvanceNextLevel == null) {
 				cloneadvanceNextLevel = Instantiate(advanceNextLevel, transform.position, Quaternion.identity) as AudioSource;
-				audio.loop = false;
+				cloneadvanceNextLevel.loop = false;
 				Destroy(cloneadvanceNextLevel.gameObject,3.5f);
 			}
 			StartCoroutine("waitAfterBossDeath", waitAfterBossDeathTime);

@@ -39,7 +39,7 @@ public class SurvivalConstants : MonoBehaviour {
 		eMS.enemySpeed += eMS.enemySpeed*3.0f/100.0f;
 
         LevelManager.bonusPossibility   += 2;
-        LevelManager.minTime            += 0.1f;
+        LevelManager.minTime            -= 0.1f;
         LevelManager.maxTime            -= 0.1f;
 
         // Caps spawners at 16 and enemyIndex at 14.
@@ -56,6 +56,6 @@ public class SurvivalConstants : MonoBehaviour {
 
         SurvivalOptions();
 
-        StopCoroutine("enemyIncSpeed");
+        yield break;
 	}
 }

@@ -218,13 +218,15 @@ public class GameTests
     }
 
     [Fact]
-    public void J11_InTheBossLevelAShieldDropsOnlyOnce()
+    public void J11_InTheBossLevelTheShieldAndFasterFireDropOnlyOnce()
     {
         ToBoss(1, 1);
-        LevelManager.bonusPossibility = 1; LevelManager.BonusNumber2 = 0;
-        Assert.Contains("sound projectileHit", Do(Fire + "4.5"));
-        Assert.True(SurvivalConstants.gameScore >= 20);
+        LevelManager.bonusPossibility = 1; LevelManager.BonusNumber2 = LevelManager.BonusNumber3 = 0;
+        string screen = Do(Fire + "4.5");
+        Assert.Contains("sound projectileHit", screen);
+        Assert.Contains("sound exploisonOfEnemy x4", screen);
         Assert.Equal(1, Count("bonus2"));
+        Assert.Equal(1, Count("bonus3"));
         Assert.False(Camera.main.GetComponent<BossLevelBonusPoss>().CreateBonus2Possibility);
     }
 
@@ -368,6 +370,10 @@ public class GameTests
         Assert.Equal(12, LevelManager.bonusPossibility);
         Assert.Equal(16, LevelManager.spawners);
         Assert.Equal(14, LevelManager.enemyIndex);
+        Assert.Equal(99.9f, LevelManager.minTime, 4);
+        // The step that ends as the next one starts leaves that one running.
+        Do("wait 30");
+        Assert.Equal(14, LevelManager.bonusPossibility);
     }
 
     [Theory]
