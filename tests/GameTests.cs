@@ -70,14 +70,14 @@ public class GameTests
     }
 
     [Fact]
-    public void J1_LanguageChoiceOpensItsMenu()
+    public void LanguageChoiceOpensItsMenu()
     {
         Assert.Contains("== mainmenu_en", Do(English));
         Assert.True(GameConstants.english && !GameConstants.turkish);
     }
 
     [Fact]
-    public void J2_NewGameSavesLevelOneAndStartsIt()
+    public void NewGameSavesLevelOneAndStartsIt()
     {
         LevelManager.levelCount = 7;
         Assert.Contains("== Scene1", Do(English, NewGame));
@@ -87,7 +87,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J3_ContinueOnlyAfterAStartAndAtTheSavedLevel()
+    public void ContinueOnlyAfterAStartAndAtTheSavedLevel()
     {
         Assert.Contains("== mainmenu_en", Do(English, Continue));
         Saved(7, 90, 6, 5.5f);
@@ -100,14 +100,14 @@ public class GameTests
     }
 
     [Fact]
-    public void J4_RateAndDeveloperOpenTheirAddresses()
+    public void RateAndDeveloperOpenTheirAddresses()
     {
         Assert.Contains("open https://play.google.com/store/apps/details?id=com.exampledev.oyun", Do(English, "tap 150 90"));
         Assert.Contains("open https://play.google.com/store/apps/developer?id=ExampleDev", Do("tap 600 90"));
     }
 
     [Fact]
-    public void J5_MuteSilencesTheGameAndTheMenuShowsItAgain()
+    public void MuteSilencesTheGameAndTheMenuShowsItAgain()
     {
         Assert.Contains("gui mute [703,-5 100x90] muted", Do(English, "tap 750 40"));
         Assert.DoesNotContain("sound", Do(NewGame, Fire + "0.5"));
@@ -118,13 +118,13 @@ public class GameTests
     }
 
     [Fact]
-    public void J6_QuitEndsTheRun()
+    public void QuitEndsTheRun()
     {
         Assert.EndsWith("the game has quit", Do(English, "tap 600 165"));
     }
 
     [Fact]
-    public void J7_SurvivalStartsWithCombatValuesReset()
+    public void SurvivalStartsWithCombatValuesReset()
     {
         LevelManager.hitPoint = 4;
         LevelManager.spawners = 9;
@@ -134,7 +134,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J8_HoldingFireSteersTheShipToThePoint()
+    public void HoldingFireSteersTheShipToThePoint()
     {
         Do(English, NewGame, "hold 533.33 240 2");
         Vector3 at = Player.transform.position;
@@ -144,7 +144,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J9_BulletsFlyAlongTheFacingAndGoOffTheField()
+    public void BulletsFlyAlongTheFacingAndGoOffTheField()
     {
         Do(English, NewGame);
         Assert.Contains("sound bulletSound x7", Do(Fire + "1"));
@@ -154,7 +154,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J10_EnemiesSpawnAtEveryPointDieOnABulletAndCostAHeart()
+    public void EnemiesSpawnAtEveryPointDieOnABulletAndCostAHeart()
     {
         Do(English, NewGame, "wait 6.1");
         Assert.Equal(6, Count("enemy"));
@@ -164,7 +164,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J11_AShieldDropsIsPickedUpAndWearsOff()
+    public void AShieldDropsIsPickedUpAndWearsOff()
     {
         Do(English, NewGame);
         LevelManager.spawners = 1; LevelManager.bonusPossibility = 1; LevelManager.BonusNumber2 = 0;
@@ -184,7 +184,7 @@ public class GameTests
     [InlineData(3)]
     [InlineData(4)]
     [InlineData(5)]
-    public void J11_EachBonusWorksAndItsFlagComesBack(int bonus)
+    public void EachBonusWorksAndItsFlagComesBack(int bonus)
     {
         Do(English, NewGame);
         LevelManager.spawners = 3; LevelManager.bonusPossibility = 1; LevelManager.hitPoint = 2;
@@ -218,7 +218,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J11_InTheBossLevelTheShieldAndFasterFireDropOnlyOnce()
+    public void InTheBossLevelTheShieldAndFasterFireDropOnlyOnce()
     {
         ToBoss(1, 1);
         LevelManager.bonusPossibility = 1; LevelManager.BonusNumber2 = LevelManager.BonusNumber3 = 0;
@@ -231,7 +231,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J12_TheTenthHitAndNotTheNinthLosesTheGame()
+    public void TheTenthHitAndNotTheNinthLosesTheGame()
     {
         Saved(1, 90, 1, 1, 8);
         Assert.Contains("gui heart(Clone) x2", Do(English, Continue));
@@ -244,7 +244,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J13_PauseStopsTimeAndItsMenuResumesOrLeaves()
+    public void PauseStopsTimeAndItsMenuResumesOrLeaves()
     {
         string screen = Do(Turkish, NewGame, Pause);
         Assert.True(Time.timeScale == 0 && AudioListener.pause);
@@ -261,7 +261,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J14_TheLevelEndsAfterItsTimeLimitAndTheNextIsHarder()
+    public void TheLevelEndsAfterItsTimeLimitAndTheNextIsHarder()
     {
         Saved(3, 2, 0, 6, 2);
         Assert.Contains("time bar [##########..........] 1.0 of 2.0 s", Do(English, Continue, "wait 1"));
@@ -294,7 +294,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J15_ThePostLevelMenuSavesAndLeadsToTheNextLevel()
+    public void ThePostLevelMenuSavesAndLeadsToTheNextLevel()
     {
         Saved(1, 1, 0);
         string screen = Do(Turkish, Continue, "wait 5.5");
@@ -307,7 +307,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J16_TheBackgroundFollowsTheLevelAndSurvivalPicksOne()
+    public void TheBackgroundFollowsTheLevelAndSurvivalPicksOne()
     {
         string screen = Do(English, NewGame);
         Assert.Contains("seen Background0", screen);
@@ -318,7 +318,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J17_BothBossesFallAndTheGameIsWon()
+    public void BothBossesFallAndTheGameIsWon()
     {
         ToBoss(0);
         // Holding one unit from the ship turns it toward a boss without moving it.
@@ -338,7 +338,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J18_AProjectileHurtsThePlayerAndTheRestLeaveTheField()
+    public void AProjectileHurtsThePlayerAndTheRestLeaveTheField()
     {
         ToBoss(0);
         Assert.Contains("sound projectileHit", Do("wait 3.4"));
@@ -349,7 +349,7 @@ public class GameTests
     }
 
     [Fact]
-    public void J19_SurvivalScoresKillsAndBackReturnsToTheMenu()
+    public void SurvivalScoresKillsAndBackReturnsToTheMenu()
     {
         Assert.Contains("text Score  0 /  Best   0", Do(English, Survival));
         LevelManager.spawners = 1;
