@@ -39,7 +39,7 @@ public class HUDOptions : MonoBehaviour {
 	private AudioSource cloneadvanceNextLevel;
 	// Use this for initialization
 	void Start () {
-		s1Theme = (GUILayer) Camera.main.GetComponent(typeof(GUILayer));
+		s1Theme = Camera.main.GetComponent<GUILayer>();
 		// Heart HUD pixel inset
 		float heartSize = Screen.width / 30;
 		for(int i = 0; i < 10; i++) {

@@ -57,12 +57,10 @@ namespace UnityEngine
 
         void Attach(Component part) { part.gameObject = this; components.Add(part); }
 
-        public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-
-        public Component GetComponent(Type type)
+        public T GetComponent<T>() where T : Component
         {
             foreach (Component part in components)
-                if (type.IsInstanceOfType(part)) return part;
+                if (part is T) return (T)part;
             return null;
         }
 
@@ -92,13 +90,11 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
-        public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-
         // As in Unity, a destroyed component can no longer be used.
-        public Component GetComponent(Type type)
+        public T GetComponent<T>() where T : Component
         {
             if (destroyed) throw new InvalidOperationException("The " + GetType().Name + " has been destroyed but is still being accessed.");
-            return gameObject.GetComponent(type);
+            return gameObject.GetComponent<T>();
         }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
