@@ -29,8 +29,7 @@ public class BulletX : MonoBehaviour {
 			// Sets the earliest time of the next shot; at 0.15 seconds that allows about six shots
 			// per second.
 			nextFire = Time.time + fireRate; 
-			Rigidbody rocketClone; 
-			rocketClone = Instantiate(bullet, transform.position + new Vector3(0, 0, 0), transform.rotation) as Rigidbody;
+			Rigidbody rocketClone = Instantiate(bullet, transform.position, transform.rotation) as Rigidbody;
 			rocketClone.velocity = transform.TransformDirection(new Vector3(0, 0, speed));
 			rocketClone.transform.name = bullet.transform.name;
 			AudioSource bulletSoundC = Instantiate(bulletSound, transform.position, Quaternion.identity) as AudioSource;

@@ -105,39 +105,23 @@ public class Enemy : MonoBehaviour {
 		}
 	}
 	void CreateBonus() {
-		float vectorX = transform.position.x;
-		float vectorZ;
-		vectorZ = transform.position.z;
-
 		// Bonuses spawn at the enemy's x and z, at height 3.
-		GameObject bonusClone = Instantiate(Bonus, new Vector3(vectorX, 3f,vectorZ), Quaternion.identity) as GameObject;
+		Instantiate(Bonus, new Vector3(transform.position.x, 3f, transform.position.z), Quaternion.identity);
 	}
 
 	void CreateBonus2() {
-		float vectorX = transform.position.x;
-		float vectorZ;
-		vectorZ = transform.position.z;
-		GameObject bonusClone = Instantiate(Bonus2, new Vector3(vectorX, 3f,vectorZ), Quaternion.identity) as GameObject;
+		Instantiate(Bonus2, new Vector3(transform.position.x, 3f, transform.position.z), Quaternion.identity);
 	}
 
 	void CreateBonus3() {
-		float vectorX = transform.position.x;
-		float vectorZ;
-		vectorZ = transform.position.z;
-		GameObject bonusClone = Instantiate(Bonus3, new Vector3(vectorX, 3f,vectorZ), Quaternion.identity) as GameObject;
+		Instantiate(Bonus3, new Vector3(transform.position.x, 3f, transform.position.z), Quaternion.identity);
 	}
 
 	void CreateBonus4() {
-		float vectorX = transform.position.x;
-		float vectorZ;
-		vectorZ = transform.position.z;
-		GameObject bonusClone = Instantiate(Bonus4, new Vector3(vectorX, 3f,vectorZ), Quaternion.identity) as GameObject;
+		Instantiate(Bonus4, new Vector3(transform.position.x, 3f, transform.position.z), Quaternion.identity);
 	}
 
 	void CreateBonus5() {
-		float vectorX = transform.position.x;
-		float vectorZ;
-		vectorZ = transform.position.z;
-		GameObject bonusClone = Instantiate(Bonus5, new Vector3(vectorX, 3f,vectorZ), Quaternion.identity) as GameObject;
+		Instantiate(Bonus5, new Vector3(transform.position.x, 3f, transform.position.z), Quaternion.identity);
 	}
 }

@@ -20,7 +20,6 @@ public class PlayerControl : MonoBehaviour
     private float incFireRateMaxTime = 7f;
     private float pauseAllEnemiesTime = 4f;
     private float showBombIconTime = 1f;
-    private float normEnemySpeed;
    
     void Start () 
     {
@@ -137,7 +136,7 @@ public class PlayerControl : MonoBehaviour
             Destroy(_exploison.gameObject, 2f);
             Destroy(col.gameObject);
             // Halves the shot interval from 0.15 to 0.075 seconds; bonus3Time restores 0.15.
-            float normfireRate = gameObject.GetComponent<BulletX>().fireRate = 0.075f;
+            gameObject.GetComponent<BulletX>().fireRate = 0.075f;
             GameObject.Find("fasterfire").guiTexture.enabled = true;
 
             StartCoroutine("bonus3Time", incFireRateMaxTime);
@@ -154,7 +153,7 @@ public class PlayerControl : MonoBehaviour
             Destroy(col.gameObject);
             // Speed is cut to 1 percent and multiplied by 100 later, so 5.0 becomes 0.05 and back
             // to 5.0.
-            float normEnemySpeed = Camera.main.GetComponent<EnemyManager>().enemySpeed = Camera.main.GetComponent<EnemyManager>().enemySpeed * 0.01f;
+            Camera.main.GetComponent<EnemyManager>().enemySpeed = Camera.main.GetComponent<EnemyManager>().enemySpeed * 0.01f;
             GameObject.Find("StopEnemiesGUI").guiTexture.enabled = true;
 
             StartCoroutine("bonus4Time", pauseAllEnemiesTime);
@@ -221,7 +220,7 @@ public class PlayerControl : MonoBehaviour
     IEnumerator bonus3Time(float time)
     {
         yield return new WaitForSeconds(time);
-        float normfireRate = gameObject.GetComponent<BulletX>().fireRate = 0.15f;
+        gameObject.GetComponent<BulletX>().fireRate = 0.15f;
 
         if (Application.loadedLevelName == "Scene1" || Application.loadedLevelName == "Survival")
         {
@@ -239,7 +238,7 @@ public class PlayerControl : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         // Undoes the 0.01 slowdown; two overlapping slowdowns would leave the speed changed.
-        normEnemySpeed = Camera.main.GetComponent<EnemyManager>().enemySpeed = Camera.main.GetComponent<EnemyManager>().enemySpeed * 100;
+        Camera.main.GetComponent<EnemyManager>().enemySpeed = Camera.main.GetComponent<EnemyManager>().enemySpeed * 100;
 
         Camera.main.GetComponent<EnemyManager>().CreateBonus4Possibility = true;
 

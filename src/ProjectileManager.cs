@@ -82,29 +82,20 @@ public class ProjectileManager : MonoBehaviour
 
     void CreateBonus()
     {
-        float x = transform.position.x;
-        float y = transform.position.z;
-
         // Bonus appears at a fixed height of 3 at the projectile's x and z.
-        GameObject _bonus = Instantiate(Bonus, new Vector3(x, 3, y),Quaternion.identity)as GameObject;
+        Instantiate(Bonus, new Vector3(transform.position.x, 3, transform.position.z), Quaternion.identity);
 
     }
 
     void CreateBonus2()
     {
-        float x = transform.position.x;
-        float y = transform.position.z;
-
-        GameObject _bonus2 = Instantiate(Bonus2, new Vector3(x, 3, y), Quaternion.identity) as GameObject;
+        Instantiate(Bonus2, new Vector3(transform.position.x, 3, transform.position.z), Quaternion.identity);
 
     }
 
     void CreateBonus3()
     {
-        float x = transform.position.x;
-        float y = transform.position.z;
-
-        GameObject _bonus3 = Instantiate(Bonus3, new Vector3(x, 3, y), Quaternion.identity) as GameObject;
+        Instantiate(Bonus3, new Vector3(transform.position.x, 3, transform.position.z), Quaternion.identity);
 
     }
 }
