@@ -78,8 +78,8 @@ public class PlayerControl : MonoBehaviour
 
             // The fail sound is a separate instance so it keeps playing after the player object is
             // destroyed.
-            AudioSource _exploison = Instantiate(failedSound, transform.position, Quaternion.identity) as AudioSource;
-            Destroy(_exploison.gameObject, 4.5f);
+            AudioSource failedSoundC = Instantiate(failedSound, transform.position, Quaternion.identity) as AudioSource;
+            Destroy(failedSoundC.gameObject, 4.5f);
 
             if(Application.loadedLevelName == "Survival")
             {
@@ -98,8 +98,8 @@ public class PlayerControl : MonoBehaviour
         {
             GameObject FW = Instantiate(fireworksParticle, transform.position, Quaternion.identity) as GameObject;
             Destroy(FW, 0.3f);
-            AudioSource _exploison = Instantiate(addhpSound, transform.position, Quaternion.identity) as AudioSource;
-            Destroy(_exploison.gameObject, 1.7f);
+            AudioSource addhpSoundC = Instantiate(addhpSound, transform.position, Quaternion.identity) as AudioSource;
+            Destroy(addhpSoundC.gameObject, 1.7f);
             Destroy(col.gameObject);
 
             // Healing never takes hitPoint below zero.
@@ -113,8 +113,8 @@ public class PlayerControl : MonoBehaviour
         {
             GameObject FW = Instantiate(fireworksParticle, transform.position, Quaternion.identity) as GameObject;
             Destroy(FW, 0.3f);
-            AudioSource _exploison = Instantiate(enableShield, transform.position, Quaternion.identity) as AudioSource;
-            Destroy(_exploison.gameObject, 2f);
+            AudioSource enableShieldC = Instantiate(enableShield, transform.position, Quaternion.identity) as AudioSource;
+            Destroy(enableShieldC.gameObject, 2f);
             Destroy(col.gameObject);
             // The extra, larger collider and the name Shield make projectiles skip Damage until
             // bonus2Time removes it.
@@ -132,8 +132,8 @@ public class PlayerControl : MonoBehaviour
         {
             GameObject FW = Instantiate(fireworksParticle, transform.position, Quaternion.identity) as GameObject;
             Destroy(FW, 0.3f);
-            AudioSource _exploison = Instantiate(activateFasterFire, transform.position, Quaternion.identity) as AudioSource;
-            Destroy(_exploison.gameObject, 2f);
+            AudioSource activateFasterFireC = Instantiate(activateFasterFire, transform.position, Quaternion.identity) as AudioSource;
+            Destroy(activateFasterFireC.gameObject, 2f);
             Destroy(col.gameObject);
             // Halves the shot interval from 0.15 to 0.075 seconds; bonus3Time restores 0.15.
             gameObject.GetComponent<BulletX>().fireRate = 0.075f;
@@ -148,8 +148,8 @@ public class PlayerControl : MonoBehaviour
             LevelManager.minTime += 4f;
             GameObject FW = Instantiate(fireworksParticle, transform.position, Quaternion.identity) as GameObject;
             Destroy(FW, 0.3f);
-            AudioSource _exploison = Instantiate(pauseEnemiesSound, transform.position, Quaternion.identity) as AudioSource;
-            Destroy(_exploison.gameObject, 2f);
+            AudioSource pauseEnemiesSoundC = Instantiate(pauseEnemiesSound, transform.position, Quaternion.identity) as AudioSource;
+            Destroy(pauseEnemiesSoundC.gameObject, 2f);
             Destroy(col.gameObject);
             // Speed is cut to 1 percent and multiplied by 100 later, so 5.0 becomes 0.05 and back
             // to 5.0.
