@@ -42,11 +42,11 @@ public class HUDOptions : MonoBehaviour {
 		s1Theme = Camera.main.GetComponent<GUILayer>();
 		// Heart HUD pixel inset
 		float heartSize = Screen.width / 30;
-		for(int i = 0; i < 10; i++) {
+		for(int i = 0; i < hearts.Length; i++) {
 			GUITexture heartX = Instantiate(heartGUI, heartGUI.transform.position, heartGUI.transform.rotation) as GUITexture;
 			// Hearts are placed right to left from the top-right corner; with a screen width of
 			// 1200 the heart size is 40, and heart 0 sits 400 pixels left of the right edge.
-			heartX.pixelInset = new Rect((Screen.width / 2 -  heartSize * (10 - i)),Screen.height / 2 - heartSize, heartSize, heartSize);
+			heartX.pixelInset = new Rect((Screen.width / 2 -  heartSize * (hearts.Length - i)),Screen.height / 2 - heartSize, heartSize, heartSize);
 			hearts[i] = heartX;
 		}
 		// Hud Parameters pixel inset
@@ -152,7 +152,7 @@ public class HUDOptions : MonoBehaviour {
 		}
 		// A heart is hidden for each hit point taken; with hitPoint 3 the first three hearts are
 		// hidden.
-		for(int i = 0; i < 10; i++) {
+		for(int i = 0; i < hearts.Length; i++) {
 			if(i < LevelManager.hitPoint) {
 				hearts[i].enabled = false;
 			}
