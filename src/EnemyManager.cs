@@ -18,7 +18,6 @@ public class EnemyManager : MonoBehaviour {
 	public bool CreateBonus4Possibility;
 	public bool CreateBonus5Possibility;
 
-	private float creatingRateTime;
 	public float enemySpeed;
 	
 	// Use this for initialization

@@ -29,8 +29,6 @@ public class HUDOptions : MonoBehaviour {
 	/// </summary>
 	private GUITexture[] hearts = new GUITexture[10];
 
-	private bool muted;
-
 	private float waitAfterDeathTime = 4f; 
 	private float waitAfterBossDeathTime = 5f;
 	private float titleWaitTime = 2.5f;
